@@ -1,0 +1,11 @@
+using System;
+
+namespace LanteRel.SDKDef
+{
+    public struct DiscoverCameraResp2
+    {
+        public CameraBasicInfo BasicInfo;
+        public uint CameraIp;
+        public IntPtr pNext;
+    }
+}

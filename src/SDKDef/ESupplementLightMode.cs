@@ -1,0 +1,8 @@
+namespace LanteRel.SDKDef
+{
+    public enum ESupplementLightMode
+    {
+        close = 0,
+        colorVuWhiteLight = 1,
+    }
+}

@@ -1,0 +1,30 @@
+using System.Runtime.InteropServices;
+
+namespace LanteRel.SDKDef
+{
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Size = 128)]
+    public struct bs_file_header
+    {
+        /// char[32]
+        [MarshalAsAttribute(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string camera_id;
+
+        /// int64_t
+        public long captured_time;
+
+        /// uint16_t
+        public ushort width;
+
+        /// uint16_t
+        public ushort height;
+
+        /// int32_t
+        public int env_temp;
+
+        /// int32_t
+        public int blackbody_temp;
+
+        /// int8_t
+        public byte frames_acced;
+    }
+}

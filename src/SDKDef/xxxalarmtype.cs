@@ -1,0 +1,8 @@
+namespace LanteRel.SDKDef
+{
+    public enum xxxalarmtype : byte
+    {
+        none,
+        max, min, mid, exmid, maxmid,
+    }
+}

@@ -1,0 +1,7 @@
+namespace LanteRel.SDKDef
+{
+    public enum xxxcameramem : int
+    {
+        measure,
+    }
+}

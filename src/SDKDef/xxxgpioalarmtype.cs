@@ -1,0 +1,8 @@
+namespace LanteRel.SDKDef
+{
+    public enum xxxgpioalarmtype : byte
+    {
+        manual,
+        auto,
+    }
+}

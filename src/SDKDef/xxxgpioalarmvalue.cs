@@ -1,0 +1,7 @@
+namespace LanteRel.SDKDef
+{
+    public enum xxxgpioalarmvalue : byte
+    {
+        low, high, ignore
+    }
+}

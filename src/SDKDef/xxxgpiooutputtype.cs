@@ -1,0 +1,7 @@
+namespace LanteRel.SDKDef
+{
+    public enum xxxgpiooutputtype : byte
+    {
+        close, open
+    }
+}

@@ -1,0 +1,260 @@
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+
+namespace LanteRel.ViewDef
+{
+    using CoreDef;
+    using SDKDef;
+
+    public partial class PTZView : UserControl
+    {
+        private readonly PTZViewModel _vm;
+
+        /// <summary>
+        /// 设备视图
+        /// </summary>
+        DeviceView _deviceView;
+
+        public PTZView()
+        {
+            InitializeComponent();
+            _vm = new PTZViewModel();
+
+            ptz_sliderSpeed.Value = _vm.ptzSpeed;
+            ptz_sliderSpeed.ValueChanged += ptz_sliderSpeed_ValueChanged;
+
+            this.DataContext = _vm;
+        }
+
+        public void SetDeviceView(DeviceView deviceView)
+        {
+            _deviceView = deviceView;
+        }
+
+        private void ptz_sliderSpeed_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            _vm.ptzSpeed = (byte)ptz_sliderSpeed.Value;
+        }
+
+        private void ptz_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            int type = 0;
+            int speed = _vm.ptzSpeed; // 1..64
+
+            bool below = true;
+            switch ((sender as Button).Tag as string)
+            {
+                // PT
+                case "Left":
+                    type = 3;
+                    break;
+                case "Right":
+                    type = 4;
+                    break;
+                case "Up":
+                    type = 1;
+                    break;
+                case "Down":
+                    type = 2;
+                    break;
+                case "LeftUp":
+                    type = 5;
+                    break;
+                case "RightUp":
+                    type = 6;
+                    break;
+                case "LeftDown":
+                    type = 7;
+                    break;
+                case "RightDown":
+                    type = 8;
+                    break;
+                // PTZ
+                case "ZoomOut":
+                    type = 10;
+                    break;
+                case "ZoomIn":
+                    type = 9;
+                    break;
+                case "FocusNear":
+                    type = 12;
+                    break;
+                case "FocusFar":
+                    type = 11;
+                    break;
+                case "IrisClose":
+                    type = 14;
+                    break;
+                case "IrisOpen":
+                    type = 13;
+                    break;
+                // Other
+                case "B160_Backlight":
+                    type = 30; speed = _vm.backlight; // 背光
+                    break;
+                default:
+                    below = false;
+                    break;
+            }
+            if (below)
+            {
+                _deviceView.PTZControlStart(type, speed);
+            }
+            e.Handled = true;
+        }
+
+        private void ptz_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            int type = 0;
+            int speed = _vm.ptzSpeed; // 1..64
+            bool below = true;
+            switch ((sender as Button).Tag as string)
+            {
+                // PT
+                case "Left":
+                    type = 3;
+                    break;
+                case "Right":
+                    type = 4;
+                    break;
+                case "Up":
+                    type = 1;
+                    break;
+                case "Down":
+                    type = 2;
+                    break;
+                case "LeftUp":
+                    type = 5;
+                    break;
+                case "RightUp":
+                    type = 6;
+                    break;
+                case "LeftDown":
+                    type = 7;
+                    break;
+                case "RightDown":
+                    type = 8;
+                    break;
+                // PTZ
+                case "ZoomOut":
+                    type = 10;
+                    break;
+                case "ZoomIn":
+                    type = 9;
+                    break;
+                case "FocusNear":
+                    type = 12;
+                    break;
+                case "FocusFar":
+                    type = 11;
+                    break;
+                case "IrisClose":
+                    type = 14;
+                    break;
+                case "IrisOpen":
+                    type = 13;
+                    break;
+                default:
+                    below = false;
+                    break;
+            }
+            if (below)
+            {
+                _deviceView.PTZControlStop(type, speed);
+            }
+            e.Handled = true;
+        }
+
+        private void ptzPower_Click(object sender, RoutedEventArgs e)
+        {
+            var btn = e.OriginalSource as ToggleButton;
+            var tag = btn.Tag as string;
+
+            int iCommand = 0;
+            int iSpeed = 0;
+            var isChecked = (btn.IsChecked.HasValue && btn.IsChecked.Value)?true:false;
+            switch (tag)
+            {
+                case "LightPower":
+                    iCommand = isChecked ? 20 : 21;
+                    break;
+                case "WiperPower":
+                    iCommand = isChecked ? 22 : 23;
+                    break;
+                default:
+                    return;
+            }
+            _deviceView.PTZControlStart(iCommand, iSpeed);
+        }
+
+        private void btnGetPtz_Click(object sender, RoutedEventArgs e)
+        {
+            int pPos = 0;
+            int tPos = 0;
+            int zPos = 0;
+
+            grid.IsEnabled = false;
+
+            Task
+                .Factory
+                .StartNew(() => _deviceView.GetPTZ(ref pPos, ref tPos, ref zPos))
+                .ContinueWith(x =>
+                {
+                    grid.IsEnabled = true;
+                    var flags = (PTZFlags)x.Result;
+                    if (flags.HasFlag(PTZFlags.PTZFlags_Pan))
+                    {
+                        _vm.curP = pPos;
+                    }
+                    if (flags.HasFlag(PTZFlags.PTZFlags_Tilt))
+                    {
+                        _vm.curT = tPos;
+                    }
+                    if (flags.HasFlag(PTZFlags.PTZFlags_Zoom))
+                    {
+                        _vm.curZ = zPos;
+                    }
+                }, 
+                TaskScheduler.FromCurrentSynchronizationContext());
+            
+        }
+
+        private void btnSetPtz_Click(object sender, RoutedEventArgs e)
+        {
+            var speed = _vm.ptzSpeed;
+            var pPos = _vm.toP;
+            var tPos = _vm.toT;
+            var zPos = _vm.toZ;
+
+            grid.IsEnabled = false;
+
+            Task
+                .Factory
+                .StartNew(() => _deviceView.SetPTZ(pPos, tPos, zPos))
+                .ContinueWith(x =>
+                {
+                    grid.IsEnabled = true;
+                }, 
+                TaskScheduler.FromCurrentSynchronizationContext());
+
+        }
+
+        private void btnPTZDebug_Click(object sender, RoutedEventArgs e)
+        {
+            DebugView.ShowView(_deviceView);
+        }
+
+        private void btnPreset_Click(object sender, RoutedEventArgs e)
+        {
+            PresetView.ShowView(_deviceView);
+        }
+        private void btnPresetRaw_Click(object sender, RoutedEventArgs e)
+        {
+            PresetRawView.ShowView(_deviceView);
+        }
+        
+    }
+}

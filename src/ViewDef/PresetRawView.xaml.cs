@@ -1,0 +1,86 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace LanteRel.ViewDef
+{
+    using CoreDef;
+    using ResourceDef;
+
+    public partial class PresetRawView : Window
+    {
+        static PresetRawView __instance = null;
+        bool _forceClose;
+        DeviceView _deviceView;
+
+        public static void ShowView(DeviceView deviceView)
+        {
+            if (null == __instance)
+            {
+                __instance = new PresetRawView(deviceView);
+                __instance.Owner = App.Instance.ShellView;
+                __instance.Show();
+            }
+            else
+            {
+                __instance.Show();
+            }
+        }
+
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            if (!_forceClose)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            base.OnClosing(e);
+        }
+        // 强制关闭
+        public static void ForceClose()
+        {
+            if (null == __instance) return;
+
+            __instance._forceClose = true;
+            __instance.Close();
+            __instance = null;
+        }
+        
+        private PresetRawView(DeviceView deviceView)
+        {
+            MVVM.MaterialDesignWindow.RegisterCommands(this);
+            InitializeComponent();
+            _deviceView = deviceView;
+            dgPreset.ItemsSource = ClsPreset.PresetArray;
+        }
+
+        private void btnPresetGoto_Click(object sender, RoutedEventArgs e)
+        {
+            var preset = dgPreset.SelectedItem as ClsPreset;
+            if (null == preset) return;
+
+            var idx = preset.ext_index;
+
+            _deviceView.PTZControlStart(17, idx);
+        }
+
+        private void btnPresetSave_Click(object sender, RoutedEventArgs e)
+        {
+            var preset = dgPreset.SelectedItem as ClsPreset;
+            if (null == preset) return;
+
+            var idx = preset.ext_index;
+
+            _deviceView.PTZControlStart(15, idx);
+        }
+
+        private void btnPresetClear_Click(object sender, RoutedEventArgs e)
+        {
+            var preset = dgPreset.SelectedItem as ClsPreset;
+            if (null == preset) return;
+
+            var idx = preset.ext_index;
+
+            _deviceView.PTZControlStart(16, idx);
+        }
+    }
+}
