@@ -439,6 +439,34 @@ namespace LanteRel.CoreDef
         }
     }
 
+    // 预置位
+    public class ClsPreset : BaseModel
+    {
+        internal Preset _bin;
+
+        /// <summary>
+        /// 槽位号, DeviceView 设置
+        /// </summary>
+        public int ext_index;
+
+        public string name => _bin.name;
+
+        public int pan => _bin.pan;
+
+        public int tilt => _bin.tilt;
+
+        public int zoom => _bin.zoom;
+
+        public void Bin2Cls(ref Preset bin)
+        {
+            _bin = bin;
+            OnPropertyChanged("name");
+            OnPropertyChanged("pan");
+            OnPropertyChanged("tilt");
+            OnPropertyChanged("zoom");
+        }
+    }
+
     public class ClsTestInfo : BaseModel
     {
         private byte _PresetStart;

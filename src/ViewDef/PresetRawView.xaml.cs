@@ -50,7 +50,7 @@ namespace LanteRel.ViewDef
             MVVM.MaterialDesignWindow.RegisterCommands(this);
             InitializeComponent();
             _deviceView = deviceView;
-            dgPreset.ItemsSource = ClsPreset.PresetArray;
+            dgPreset.ItemsSource = deviceView.PresetArray;
         }
 
         private void btnPresetGoto_Click(object sender, RoutedEventArgs e)

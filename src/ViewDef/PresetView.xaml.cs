@@ -90,7 +90,7 @@ namespace LanteRel.ViewDef
             var iTotal = w.Interval * 1000;
             var iSleep = 200;
             var xxx = (iTotal) / iSleep;
-            var idx = startIndex;
+            int idx = startIndex;
             if (endIndex <= startIndex)
                 return;
             Action<int> act = x =>

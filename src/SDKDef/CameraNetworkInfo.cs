@@ -1,0 +1,6 @@
+namespace LanteRel.SDKDef
+{
+    public struct CameraNetworkInfo
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+namespace LanteRel.SDKDef
+{
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct HKISAPI_Exposure
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string ExposureType;
+    }
+}

@@ -1,0 +1,7 @@
+namespace LanteRel.SDKDef
+{
+    public struct HKISAPI_Iris
+    {
+        public int IrisLevel;
+    }
+}
