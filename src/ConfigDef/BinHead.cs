@@ -19,7 +19,7 @@ namespace LanteRel.ConfigDef
         {
             FileVersion = 20230116;
             Data_SaveDir = AppStatic.Exe + "/Data";
-            IR_TempStream = false;
+            IR_TempStream = true;
         }
     }
 }

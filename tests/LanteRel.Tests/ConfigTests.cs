@@ -82,7 +82,7 @@ namespace LanteRel.Tests
                 Assert.Equal(0, notified);
 
                 head.Data_SaveDir = dir;
-                head.IR_TempStream = true;
+                head.IR_TempStream = false;
                 Assert.Equal(2, notified);
 
                 IntPtr part = Marshal.AllocHGlobal(ConstPartSize);
@@ -94,7 +94,7 @@ namespace LanteRel.Tests
                     var next = new ClsHead();
                     next.Bin2Cls(ref bin);
                     Assert.Equal(dir, next.Data_SaveDir);
-                    Assert.True(next.IR_TempStream);
+                    Assert.False(next.IR_TempStream);
                 }
                 finally
                 {
