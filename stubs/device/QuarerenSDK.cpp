@@ -57,7 +57,7 @@ namespace
         if (count == 0)
             return -1;
         result->max = value_to_degrees(*dfh, maxValue);
-        result->avg = (float)(sum / count * dfh->Slope / 10000.0 + dfh->Offset / 10.0);
+        result->avg = value_to_degrees(*dfh, sum / count);
         return 0;
     }
 }

@@ -35,9 +35,9 @@ struct DataFrameHeader
 };
 static_assert(sizeof(DataFrameHeader) == 128, "DataFrameHeader");
 
-inline float value_to_degrees(const DataFrameHeader& h, uint16_t v)
+inline float value_to_degrees(const DataFrameHeader& h, double v)
 {
-    return v * h.Slope / 10000.0f + h.Offset / 10.0f;
+    return (float)(v * h.Slope / 10000.0 + h.Offset / 10.0);
 }
 
 inline uint16_t degrees_to_value(const DataFrameHeader& h, float degrees)
