@@ -97,8 +97,11 @@ namespace LanteRel
             string dir = _clsHead.Data_SaveDir;
             _savingMp4Filename = string.Format(@"{0}\{1:yyyyMMdd_HHmmss}", dir, now);
             int ret = deviceView.BeginSave(_savingMp4Filename, 0);
-            btnSaveMp4.IsChecked = true;
-            _savingMp4 = true;
+            if (ret == 0)
+            {
+                btnSaveMp4.IsChecked = true;
+                _savingMp4 = true;
+            }
             txtEcho.Text = string.Format("保存开始, {0}, {1}", _savingMp4Filename, ret);
         }
 
@@ -138,7 +141,7 @@ namespace LanteRel
                 return ret;
             }).ContinueWith(x =>
             {
-                txtEcho.Text = x.Result;
+                txtEcho.Text = x.IsFaulted ? x.Exception.GetBaseException().Message : x.Result;
                 btnDiscoverCameras.IsEnabled = true;
                 return;
             }, TaskScheduler.FromCurrentSynchronizationContext());

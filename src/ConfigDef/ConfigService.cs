@@ -26,6 +26,9 @@ namespace LanteRel.ConfigDef
             }
             if (IntPtr.Zero == _ptrBuffer || IntPtr.Zero == _ptrFile)
             {
+                if (IntPtr.Zero != _ptrFile)
+                    Win32Helper.fclose(_ptrFile);
+                Win32Helper.free(_ptrBuffer);
                 throw new Exception(string.Format("_wfopen, calloc, error"));
             }
             Win32Helper.fread(_ptrBuffer, (uint)ConstFileSize, 1u, _ptrFile);

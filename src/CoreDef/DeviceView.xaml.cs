@@ -99,6 +99,10 @@ namespace LanteRel.CoreDef
         /// return -7 rather than start a second one.
         /// </summary>
         private bool _isCalling;
+        /// <summary>
+        /// Worker task of the last async call; Dispose waits on it before freeing the handle.
+        /// </summary>
+        private System.Threading.Tasks.Task<int> _callTask;
 
         private bool _talking;
 
@@ -138,9 +142,9 @@ namespace LanteRel.CoreDef
             if (changes.HasFlag(DeviceContextFlags.DeviceContextFlags_VIS_Record))
                 OnPropertyChanged(nameof(VIS_Record));
 
-            // Every flag update enables the talk button only when VIS_Login is set and resets it
-            // to the not-talking state.
-            voiceTalk_initUI(_flags.HasFlag(DeviceContextFlags.DeviceContextFlags_VIS_Login), false);
+            // Every flag update enables the talk button only when VIS_Login is set; a talk in
+            // progress stays shown as talking until VIS_Login goes away.
+            voiceTalk_initUI(VIS_Login, VIS_Login && _talking);
         }
 
         public DeviceView()
@@ -191,8 +195,12 @@ namespace LanteRel.CoreDef
             if (IntPtr.Zero == _ptrDevice)
                 return;
 
-            // Queues a stop plus logout on a worker task and returns without waiting for it.
-            StopPreview(true);
+            // Waits for a native call still in flight, then stops and logs out on this thread, so
+            // the handle is freed only after its last use.
+            _callTask?.Wait();
+            _enableFrameCallback = false;
+            LibPTZ.Device_StopPreview(_ptrDevice);
+            LibPTZ.Device_Logout(_ptrDevice);
 
             LibPTZ.Device_Free(ref _ptrDevice);
         }
@@ -294,7 +302,7 @@ namespace LanteRel.CoreDef
                     _presetArray[iloop].Bin2Cls(ref _presetConfig.presetArray[iloop]);
             }
 
-            return errorCode = 0;
+            return errorCode;
         }
 
         public void PresetCloseConfig()
@@ -439,7 +447,7 @@ namespace LanteRel.CoreDef
 
             // FromCurrentSynchronizationContext captures the caller's context, so this must be
             // called on the UI thread for the continuation to touch the canvases and controls.
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            (_callTask = System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 // prepare
                 _previewInfo.ir_streamType = useTemp ? 1 : 2;
@@ -451,7 +459,7 @@ namespace LanteRel.CoreDef
                 // call native
                 return LibPTZ.Device_StartPreview(_ptrDevice, ref _previewInfo);
 
-            }).ContinueWith(x =>
+            })).ContinueWith(x =>
             {
                 // reset _isCalling
                 _isCalling = false;
@@ -491,7 +499,7 @@ namespace LanteRel.CoreDef
             _enableFrameCallback = false;
             _isCalling = true;
 
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            (_callTask = System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 // call native
                 var result = LibPTZ.Device_StopPreview(_ptrDevice);
@@ -502,7 +510,7 @@ namespace LanteRel.CoreDef
 
                 return result;
 
-            }).ContinueWith(x =>
+            })).ContinueWith(x =>
             {
                 // reset _isCalling
                 _isCalling = false;
@@ -536,12 +544,12 @@ namespace LanteRel.CoreDef
             // displaying while recording starts.
             _isCalling = true;
 
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            (_callTask = System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 // call native
                 return LibPTZ.Device_BeginSave(_ptrDevice, fn, ft);
 
-            }).ContinueWith(x =>
+            })).ContinueWith(x =>
             {
                 // reset _isCalling
                 _isCalling = false;
@@ -567,12 +575,12 @@ namespace LanteRel.CoreDef
 
             _isCalling = true;
 
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            (_callTask = System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 // call native
                 return LibPTZ.Device_EndSave(_ptrDevice);
 
-            }).ContinueWith(x =>
+            })).ContinueWith(x =>
             {
                 // reset _isCalling
                 _isCalling = false;

@@ -57,6 +57,11 @@ namespace LanteRel.CoreDef
         {
         }
 
+        ~IRCanvasD2D()
+        {
+            Dispose();
+        }
+
         public void Dispose()
         {
             if (saveBuffer == IntPtr.Zero)

@@ -45,6 +45,8 @@ namespace LanteRel.ViewDef
             if (null == __instance) return;
 
             __instance._forceClose = true;
+            __instance._test_working = false;
+            __instance._test_thread?.Join();
             __instance.Close();
             __instance = null;
         }
