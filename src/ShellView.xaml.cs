@@ -57,7 +57,7 @@ namespace LanteRel
             DateTime now = DateTime.Now;
             string dir = _clsHead.Data_SaveDir;
             string filename = string.Format(@"{0}\{1:yyyyMMdd_HHmmss}", dir, now);
-            int ret = deviceView.BeginSave(filename, 2);
+            int ret = deviceView.BeginSave(filename, (int)EFileType.EFileType_jpg);
             txtEcho.Text = string.Format("截图, {0}, {1}", filename, ret);
         }
 
@@ -74,7 +74,7 @@ namespace LanteRel
             DateTime now = DateTime.Now;
             string dir = _clsHead.Data_SaveDir;
             _savingStreamFilename = string.Format(@"{0}\{1:yyyyMMdd_HHmmss}", dir, now);
-            int ret = deviceView.BeginSave(_savingStreamFilename, 1);
+            int ret = deviceView.BeginSave(_savingStreamFilename, (int)EFileType.EFileType_stream);
             if (ret == 0)
             {
                 btnSaveStream.IsChecked = true;
@@ -96,7 +96,7 @@ namespace LanteRel
             DateTime now = DateTime.Now;
             string dir = _clsHead.Data_SaveDir;
             _savingMp4Filename = string.Format(@"{0}\{1:yyyyMMdd_HHmmss}", dir, now);
-            int ret = deviceView.BeginSave(_savingMp4Filename, 0);
+            int ret = deviceView.BeginSave(_savingMp4Filename, (int)EFileType.EFileType_mp4);
             if (ret == 0)
             {
                 btnSaveMp4.IsChecked = true;

@@ -17,7 +17,7 @@ namespace LanteRel.ConfigDef
 
         public void Reset()
         {
-            FileVersion = 20230116;
+            FileVersion = ConfigService.ConstBinHead_FileVersion;
             Data_SaveDir = AppStatic.Exe + "/Data";
             IR_TempStream = true;
         }

@@ -12,9 +12,9 @@ namespace LanteRel.ConfigDef
         public ConfigService()
         {
             ConstSize_Array = new int[] { ConstHead_Size, ConstDeviceConfig_Size, ConstImageConfig_Size };
-            ConstOffset_Array = new int[3];
+            ConstOffset_Array = new int[(int)ConfigPartType.PartCount];
             ConstOffset_Array[(int)ConfigPartType.Head] = 0;
-            for (int i = 1; i < 3; i++)
+            for (int i = 1; i < (int)ConfigPartType.PartCount; i++)
             {
                 ConstOffset_Array[i] = ConstOffset_Array[i - 1] + ConstSize_Array[i - 1];
             }
@@ -119,7 +119,7 @@ namespace LanteRel.ConfigDef
             }
         }
 
-        private const int ConstBinHead_FileVersion = 20230116;
+        internal const int ConstBinHead_FileVersion = 20230116;
         private const int ConstHead_Size = 4096;
         public const int ConstDeviceConfig_Size = 4096, ConstImageConfig_Size = 4096;
         private const int ConstFileSize = ConstHead_Size + ConstDeviceConfig_Size + ConstImageConfig_Size;

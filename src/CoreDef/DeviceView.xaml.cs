@@ -23,10 +23,10 @@ namespace LanteRel.CoreDef
     public partial class DeviceView : UserControl, IDisposable, INotifyPropertyChanged
     {
         /// <summary>
-        /// Length of _presetArray; PresetOpenConfig copies exactly this many entries out of the
-        /// native preset config, so this must match the native array length.
+        /// Length of _presetArray, the native preset array's length; PresetOpenConfig copies exactly
+        /// this many entries out of the native preset config.
         /// </summary>
-        private const int PresetCountMax = 500;
+        private const int PresetCountMax = LibPTZ.PresetConfig_PresetCountMax;
 
         /// <summary>
         /// Handle from Device_Create that every LibPTZ call receives; Dispose does nothing when it
@@ -70,8 +70,7 @@ namespace LanteRel.CoreDef
         private H264FrameHeaderV2 _h264Head;
         private DataFrameHeader _dfhStruct;
         /// <summary>
-        /// Frames per FPS sample; the literal 25000 in both frame handlers equals this count times
-        /// 1000 ms and must change with it.
+        /// Frames per FPS sample.
         /// </summary>
         private const int ConstFps_FrameCount = 25;
         private DateTime _ir_fpsLast;
@@ -173,16 +172,16 @@ namespace LanteRel.CoreDef
             _ir_onFrameCB = ir_onFrame;
             _ir_onFrameUICB = ir_onFrameUI;
 
-            // IR starts as stream type 1 and VIS as 2; StartPreview overwrites ir_streamType on
+            // IR starts with the temperature stream and VIS with video; StartPreview overwrites ir_streamType on
             // every call. No window handle is passed for either stream.
-            _previewInfo.ir_streamType = 1;
+            _previewInfo.ir_streamType = (int)EStreamType.EStreamType_Temp;
             _previewInfo.ir_onFrame = _ir_onFrameCB;
             _previewInfo.ir_hwnd = IntPtr.Zero;
 
             _vis_onFrameCB = vis_onFrame;
             _vis_onFrameUICB = vis_onFrameUI;
 
-            _previewInfo.vis_streamType = 2;
+            _previewInfo.vis_streamType = (int)EStreamType.EStreamType_Video;
             _previewInfo.vis_onFrame = _vis_onFrameCB;
             _previewInfo.vis_hwnd = IntPtr.Zero;
 
@@ -381,7 +380,7 @@ namespace LanteRel.CoreDef
                 {
                     DateTime cur = DateTime.Now;
                     double fps = (cur - _ir_fpsLast).TotalMilliseconds;
-                    fps = 25000 / fps;
+                    fps = ConstFps_FrameCount * 1000 / fps;
                     _ir_fpsCount = 0;
                     _ir_fpsLast = cur;
                     ir_txtFPS.Text = fps.ToString("F1");
@@ -417,7 +416,7 @@ namespace LanteRel.CoreDef
                 {
                     DateTime cur = DateTime.Now;
                     double fps = (cur - _vis_fpsLast).TotalMilliseconds;
-                    fps = 25000 / fps;
+                    fps = ConstFps_FrameCount * 1000 / fps;
                     _vis_fpsCount = 0;
                     _vis_fpsLast = cur;
                     vis_txtFPS.Text = fps.ToString("F1");
@@ -450,7 +449,7 @@ namespace LanteRel.CoreDef
             (_callTask = System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 // prepare
-                _previewInfo.ir_streamType = useTemp ? 1 : 2;
+                _previewInfo.ir_streamType = (int)(useTemp ? EStreamType.EStreamType_Temp : EStreamType.EStreamType_Video);
                 // The login result is discarded; only Device_StartPreview's value reaches the
                 // continuation.
                 if (autoLogin)

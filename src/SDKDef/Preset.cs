@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace LanteRel.SDKDef
 {
-    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Size = 96)]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Size = LibPTZ.Preset_Size)]
     public struct Preset
     {
         [MarshalAsAttribute(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -18,10 +18,10 @@ namespace LanteRel.SDKDef
         public int zoom;
     }
 
-    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Size = 48000)]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Size = LibPTZ.PresetConfig_PresetCountMax * LibPTZ.Preset_Size)]
     public struct PresetConfig
     {
-        [MarshalAsAttribute(UnmanagedType.ByValArray, SizeConst = 500)]
+        [MarshalAsAttribute(UnmanagedType.ByValArray, SizeConst = LibPTZ.PresetConfig_PresetCountMax)]
         public Preset[] presetArray;
     }
 }

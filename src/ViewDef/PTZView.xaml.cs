@@ -41,7 +41,7 @@ namespace LanteRel.ViewDef
 
         private void ptz_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            int type = 0;
+            EPtzAction type = EPtzAction.Stop;
             int speed = _vm.ptzSpeed; // 1..64
 
             bool below = true;
@@ -49,51 +49,51 @@ namespace LanteRel.ViewDef
             {
                 // PT
                 case "Left":
-                    type = 3;
+                    type = EPtzAction.MoveLeft;
                     break;
                 case "Right":
-                    type = 4;
+                    type = EPtzAction.MoveRight;
                     break;
                 case "Up":
-                    type = 1;
+                    type = EPtzAction.MoveUp;
                     break;
                 case "Down":
-                    type = 2;
+                    type = EPtzAction.MoveDown;
                     break;
                 case "LeftUp":
-                    type = 5;
+                    type = EPtzAction.MoveLeftUp;
                     break;
                 case "RightUp":
-                    type = 6;
+                    type = EPtzAction.MoveRightUp;
                     break;
                 case "LeftDown":
-                    type = 7;
+                    type = EPtzAction.MoveLeftDown;
                     break;
                 case "RightDown":
-                    type = 8;
+                    type = EPtzAction.MoveRightDown;
                     break;
                 // PTZ
                 case "ZoomOut":
-                    type = 10;
+                    type = EPtzAction.ZoomOut;
                     break;
                 case "ZoomIn":
-                    type = 9;
+                    type = EPtzAction.ZoomIn;
                     break;
                 case "FocusNear":
-                    type = 12;
+                    type = EPtzAction.FocusNear;
                     break;
                 case "FocusFar":
-                    type = 11;
+                    type = EPtzAction.FocusFar;
                     break;
                 case "IrisClose":
-                    type = 14;
+                    type = EPtzAction.IrisClose;
                     break;
                 case "IrisOpen":
-                    type = 13;
+                    type = EPtzAction.IrisOpen;
                     break;
                 // Other
                 case "B160_Backlight":
-                    type = 30; speed = _vm.backlight; // 背光
+                    type = EPtzAction.PtzAction_B160_Backlight; speed = _vm.backlight; // 背光
                     break;
                 default:
                     below = false;
@@ -101,61 +101,61 @@ namespace LanteRel.ViewDef
             }
             if (below)
             {
-                _deviceView.PTZControlStart(type, speed);
+                _deviceView.PTZControlStart((int)type, speed);
             }
             e.Handled = true;
         }
 
         private void ptz_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            int type = 0;
+            EPtzAction type = EPtzAction.Stop;
             int speed = _vm.ptzSpeed; // 1..64
             bool below = true;
             switch ((sender as Button).Tag as string)
             {
                 // PT
                 case "Left":
-                    type = 3;
+                    type = EPtzAction.MoveLeft;
                     break;
                 case "Right":
-                    type = 4;
+                    type = EPtzAction.MoveRight;
                     break;
                 case "Up":
-                    type = 1;
+                    type = EPtzAction.MoveUp;
                     break;
                 case "Down":
-                    type = 2;
+                    type = EPtzAction.MoveDown;
                     break;
                 case "LeftUp":
-                    type = 5;
+                    type = EPtzAction.MoveLeftUp;
                     break;
                 case "RightUp":
-                    type = 6;
+                    type = EPtzAction.MoveRightUp;
                     break;
                 case "LeftDown":
-                    type = 7;
+                    type = EPtzAction.MoveLeftDown;
                     break;
                 case "RightDown":
-                    type = 8;
+                    type = EPtzAction.MoveRightDown;
                     break;
                 // PTZ
                 case "ZoomOut":
-                    type = 10;
+                    type = EPtzAction.ZoomOut;
                     break;
                 case "ZoomIn":
-                    type = 9;
+                    type = EPtzAction.ZoomIn;
                     break;
                 case "FocusNear":
-                    type = 12;
+                    type = EPtzAction.FocusNear;
                     break;
                 case "FocusFar":
-                    type = 11;
+                    type = EPtzAction.FocusFar;
                     break;
                 case "IrisClose":
-                    type = 14;
+                    type = EPtzAction.IrisClose;
                     break;
                 case "IrisOpen":
-                    type = 13;
+                    type = EPtzAction.IrisOpen;
                     break;
                 default:
                     below = false;
@@ -163,7 +163,7 @@ namespace LanteRel.ViewDef
             }
             if (below)
             {
-                _deviceView.PTZControlStop(type, speed);
+                _deviceView.PTZControlStop((int)type, speed);
             }
             e.Handled = true;
         }
@@ -173,21 +173,21 @@ namespace LanteRel.ViewDef
             var btn = e.OriginalSource as ToggleButton;
             var tag = btn.Tag as string;
 
-            int iCommand = 0;
+            EPtzAction command = EPtzAction.Stop;
             int iSpeed = 0;
             var isChecked = (btn.IsChecked.HasValue && btn.IsChecked.Value)?true:false;
             switch (tag)
             {
                 case "LightPower":
-                    iCommand = isChecked ? 20 : 21;
+                    command = isChecked ? EPtzAction.SwitchLightPowerOn : EPtzAction.SwitchLightPowerOff;
                     break;
                 case "WiperPower":
-                    iCommand = isChecked ? 22 : 23;
+                    command = isChecked ? EPtzAction.SwitchWiperPowerOn : EPtzAction.SwitchWiperPowerOff;
                     break;
                 default:
                     return;
             }
-            _deviceView.PTZControlStart(iCommand, iSpeed);
+            _deviceView.PTZControlStart((int)command, iSpeed);
         }
 
         private void btnGetPtz_Click(object sender, RoutedEventArgs e)

@@ -5,6 +5,7 @@ namespace LanteRel.ViewDef
 {
     using CoreDef;
     using ResourceDef;
+    using SDKDef;
 
     public partial class PresetRawView : Window
     {
@@ -60,7 +61,7 @@ namespace LanteRel.ViewDef
 
             var idx = preset.ext_index;
 
-            _deviceView.PTZControlStart(17, idx);
+            _deviceView.PTZControlStart((int)EPtzAction.PresetGoto, idx);
         }
 
         private void btnPresetSave_Click(object sender, RoutedEventArgs e)
@@ -70,7 +71,7 @@ namespace LanteRel.ViewDef
 
             var idx = preset.ext_index;
 
-            _deviceView.PTZControlStart(15, idx);
+            _deviceView.PTZControlStart((int)EPtzAction.PresetSet, idx);
         }
 
         private void btnPresetClear_Click(object sender, RoutedEventArgs e)
@@ -80,7 +81,7 @@ namespace LanteRel.ViewDef
 
             var idx = preset.ext_index;
 
-            _deviceView.PTZControlStart(16, idx);
+            _deviceView.PTZControlStart((int)EPtzAction.PresetClear, idx);
         }
     }
 }
