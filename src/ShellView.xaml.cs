@@ -143,7 +143,6 @@ namespace LanteRel
             {
                 txtEcho.Text = x.IsFaulted ? x.Exception.GetBaseException().Message : x.Result;
                 btnDiscoverCameras.IsEnabled = true;
-                return;
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

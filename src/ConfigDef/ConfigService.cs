@@ -29,9 +29,9 @@ namespace LanteRel.ConfigDef
                 if (IntPtr.Zero != _ptrFile)
                     Win32Helper.fclose(_ptrFile);
                 Win32Helper.free(_ptrBuffer);
-                throw new Exception(string.Format("_wfopen, calloc, error"));
+                throw new Exception("_wfopen, calloc, error");
             }
-            Win32Helper.fread(_ptrBuffer, (uint)ConstFileSize, 1u, _ptrFile);
+            Win32Helper.fread(_ptrBuffer, ConstFileSize, 1u, _ptrFile);
             Win32Helper.fseek(_ptrFile, 0, 0);
             _clsHead = new ClsHead();
             _clsDeviceConfig = new ClsDeviceConfig();
@@ -100,7 +100,7 @@ namespace LanteRel.ConfigDef
             ptr = _ptrBuffer + ConstOffset_Array[(int)ConfigPartType.ImageConfig];
             Marshal.StructureToPtr(_clsImageConfig._bin, ptr, false);
             // save
-            Win32Helper.fwrite(_ptrBuffer, (uint)ConstFileSize, 1, _ptrFile);
+            Win32Helper.fwrite(_ptrBuffer, ConstFileSize, 1, _ptrFile);
         }
 
         private void initConfig()

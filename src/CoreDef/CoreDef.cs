@@ -124,7 +124,7 @@ namespace LanteRel.CoreDef
                 OnPropertyChanged("Image_PaletteType");
             }
 
-            get => (xxxpalette)(byte)_bin.palette_type;
+            get => (xxxpalette)_bin.palette_type;
         }
 
         [Category("图像"), PropertyOrder(1), DisplayName("算法类型"), Description()]

@@ -289,11 +289,10 @@ namespace LanteRel.CoreDef
 
         public int PresetOpenConfig(string fn)
         {
-            var errorCode = 0;
             IntPtr presetPtr = IntPtr.Zero;
             // The native side fills presetPtr, which is marshalled into _presetConfig before any
             // entries are converted.
-            errorCode = LibPTZ.Device_PresetOpenConfig(_ptrDevice, fn, ref presetPtr);
+            var errorCode = LibPTZ.Device_PresetOpenConfig(_ptrDevice, fn, ref presetPtr);
             if (0 <= errorCode)
             {
                 _presetConfig = (PresetConfig)Marshal.PtrToStructure(presetPtr, typeof(PresetConfig));

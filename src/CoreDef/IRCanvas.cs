@@ -147,15 +147,12 @@ namespace LanteRel.CoreDef
             if (_isInited == false || _D2D.PtrBfd == IntPtr.Zero || _D2D.saveBuffer == IntPtr.Zero)
                 return -7;
 
-            var path = filename;
-            var isColumeWithOverlay = withOverlay;
-
             uint offset = 0;
             try
             {
                 // save to buffer
                 var jpg = new JpegBitmapEncoder();
-                if (isColumeWithOverlay)
+                if (withOverlay)
                 {
                     // full-size frame with overlay
                     var rtb = _D2D.saveRtb;
@@ -170,12 +167,9 @@ namespace LanteRel.CoreDef
                     jpg.Frames.Add(BitmapFrame.Create(_D2D.wbImage));
                 }
 
-                UnmanagedMemoryStream sstm;
-                {
-                    // A write-only stream over saveBuffer with length and capacity saveCoverSize;
-                    // a JPEG larger than the buffer throws here and ends in the -1 path.
-                    sstm = new UnmanagedMemoryStream((byte*)_D2D.saveBuffer.ToPointer(), _D2D.saveCoverSize, _D2D.saveCoverSize, FileAccess.Write);
-                }
+                // A write-only stream over saveBuffer with length and capacity saveCoverSize; a
+                // JPEG larger than the buffer throws here and ends in the -1 path.
+                var sstm = new UnmanagedMemoryStream((byte*)_D2D.saveBuffer.ToPointer(), _D2D.saveCoverSize, _D2D.saveCoverSize, FileAccess.Write);
 
                 jpg.Save(sstm);
                 // The stream position equals the number of JPEG bytes written.
@@ -191,7 +185,7 @@ namespace LanteRel.CoreDef
             }
 
             // save to file
-            IntPtr fp = Win32Helper._wfopen(path, "wb");
+            IntPtr fp = Win32Helper._wfopen(filename, "wb");
             if (fp == IntPtr.Zero)
                 return -200;
 

@@ -117,8 +117,7 @@ namespace LanteRel.CoreDef
             // Sized as output pixels times 4, the size of a raw Pbgra32 frame, e.g. 640×512 gives
             // 1,310,720 bytes; each encoded JPEG must fit in it.
             saveCoverSize = count * 4;
-            int sss = saveCoverSize;
-            saveBuffer = Win32Helper.calloc(1, (uint)sss);
+            saveBuffer = Win32Helper.calloc(1, (uint)saveCoverSize);
             // An allocation failure is only logged; saveBuffer stays zero and SaveFrame then
             // returns -7.
             if (saveBuffer == IntPtr.Zero)

@@ -94,7 +94,7 @@ namespace LanteRel.CoreDef
         }
     }
 
-    /// <summary> #13 帧图像底图 (主区域图)
+    /// <summary> 帧图像底图 (主区域图)
     /// </summary>
     internal class MainItem : DrawingVisual
     {
@@ -252,13 +252,11 @@ namespace LanteRel.CoreDef
         {
             if (_isInited && IntPtr.Zero != _D2D.PtrBfd && IntPtr.Zero != _D2D.saveBuffer)
             {
-                string filename2 = filename;
-                bool withOverlay2 = withOverlay;
                 uint ucount = 0;
                 IntPtr fp;
                 try {
                     JpegBitmapEncoder encoder = new JpegBitmapEncoder();
-                    if (withOverlay2)
+                    if (withOverlay)
                     {
                         RenderTargetBitmap rtb = _D2D.saveRtb;
 
@@ -285,7 +283,7 @@ namespace LanteRel.CoreDef
                     ResourceDef.LogUtil.Error(ex.Message);
                 }
 
-                fp = Win32Helper._wfopen(filename2, "wb");
+                fp = Win32Helper._wfopen(filename, "wb");
                 if (IntPtr.Zero == fp)
                 {
                     return -200;
@@ -394,8 +392,7 @@ namespace LanteRel.CoreDef
 
                 saveRtb = new RenderTargetBitmap(outputWidth, outputHeight, 96, 96, PixelFormats.Pbgra32);
                 saveCoverSize = outputCount<<2;
-                int saveSize = saveCoverSize;
-                saveBuffer = Win32Helper.calloc(1, (uint)saveSize);
+                saveBuffer = Win32Helper.calloc(1, (uint)saveCoverSize);
                 if (IntPtr.Zero == saveBuffer)
                 {
                     ResourceDef.LogUtil.Error("no mem");

@@ -71,7 +71,7 @@ namespace LanteRel.SDKDef
         public byte FlipVIS; //镜像
         public ushort XStartVIS;
         public ushort YStartVIS;
-        /// <summary> #16 UI小窗显示掩码 低字节为 UI索引号 高字节为 显示使能
+        /// <summary> UI小窗显示掩码 低字节为 UI索引号 高字节为 显示使能
         /// </summary>
         public ushort XuiDisplayFlags;
 

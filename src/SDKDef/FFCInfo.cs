@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace LanteRel.SDKDef
 {
     /// <summary>
-    /// #4 FFC相关属性
+    /// FFC相关属性
     /// </summary>
     /// <seealso cref="QuarerenAlg.DLL.p8_get_ffc_config"/>
     /// <seealso cref="QuarerenAlg.DLL.p8_set_ffc_config"/>

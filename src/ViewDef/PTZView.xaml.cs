@@ -44,7 +44,7 @@ namespace LanteRel.ViewDef
             EPtzAction type = EPtzAction.Stop;
             int speed = _vm.ptzSpeed; // 1..64
 
-            bool below = true;
+            bool known = true;
             switch ((sender as Button).Tag as string)
             {
                 // PT
@@ -96,10 +96,10 @@ namespace LanteRel.ViewDef
                     type = EPtzAction.PtzAction_B160_Backlight; speed = _vm.backlight; // 背光
                     break;
                 default:
-                    below = false;
+                    known = false;
                     break;
             }
-            if (below)
+            if (known)
             {
                 _deviceView.PTZControlStart((int)type, speed);
             }
@@ -110,7 +110,7 @@ namespace LanteRel.ViewDef
         {
             EPtzAction type = EPtzAction.Stop;
             int speed = _vm.ptzSpeed; // 1..64
-            bool below = true;
+            bool known = true;
             switch ((sender as Button).Tag as string)
             {
                 // PT
@@ -158,10 +158,10 @@ namespace LanteRel.ViewDef
                     type = EPtzAction.IrisOpen;
                     break;
                 default:
-                    below = false;
+                    known = false;
                     break;
             }
-            if (below)
+            if (known)
             {
                 _deviceView.PTZControlStop((int)type, speed);
             }
@@ -175,7 +175,7 @@ namespace LanteRel.ViewDef
 
             EPtzAction command = EPtzAction.Stop;
             int iSpeed = 0;
-            var isChecked = (btn.IsChecked.HasValue && btn.IsChecked.Value)?true:false;
+            var isChecked = btn.IsChecked == true;
             switch (tag)
             {
                 case "LightPower":
@@ -224,7 +224,6 @@ namespace LanteRel.ViewDef
 
         private void btnSetPtz_Click(object sender, RoutedEventArgs e)
         {
-            var speed = _vm.ptzSpeed;
             var pPos = _vm.toP;
             var tPos = _vm.toT;
             var zPos = _vm.toZ;

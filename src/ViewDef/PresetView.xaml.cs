@@ -91,7 +91,7 @@ namespace LanteRel.ViewDef
             var endIndex = w.PresetEnd;
             var iTotal = w.Interval * 1000;
             var iSleep = 200;
-            var xxx = (iTotal) / iSleep;
+            var sleepCount = iTotal / iSleep;
             int idx = startIndex;
             if (endIndex <= startIndex)
                 return;
@@ -110,7 +110,7 @@ namespace LanteRel.ViewDef
                     this.Dispatcher.BeginInvoke(act, idx);
                 }
                 // sleep
-                for (int i = 0; i < xxx; i++)
+                for (int i = 0; i < sleepCount; i++)
                 {
                     if (!_test_working) break;
                     Thread.Sleep(iSleep);
