@@ -172,8 +172,8 @@ namespace LanteRel.CoreDef
             _ir_onFrameCB = ir_onFrame;
             _ir_onFrameUICB = ir_onFrameUI;
 
-            // IR starts with the temperature stream and VIS with video; StartPreview overwrites ir_streamType on
-            // every call. No window handle is passed for either stream.
+            // IR starts with the temperature stream and VIS with video; StartPreview overwrites
+            // ir_streamType on every call. No window handle is passed for either stream.
             _previewInfo.ir_streamType = (int)EStreamType.EStreamType_Temp;
             _previewInfo.ir_onFrame = _ir_onFrameCB;
             _previewInfo.ir_hwnd = IntPtr.Zero;
